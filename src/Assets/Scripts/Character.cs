@@ -24,7 +24,6 @@ public class Character : MonoBehaviour
 	{
 		if (lives > 0)
 		{
-			float screenWidth = Screen.width / 2;			
 			Vector3 transform_position = transform.position;			
 			float xPos = (Input.mousePosition.x / 20f);			
 			transform_position.x = xPos;			
@@ -77,9 +76,8 @@ public class Character : MonoBehaviour
 			audio.PlayOneShot(explosionSFX);			
 			lives=lives - 1;						
 			
-			float tempPosY = 50.0f;			
 			Vector3 tempPosition = col.gameObject.transform.position;			
-			tempPosition.y = tempPosY;			
+			tempPosition.y = 50.0f;			
 			col.gameObject.transform.position = tempPosition;		
 		}		
 		else if (col.gameObject.tag == "stein")		
@@ -87,9 +85,8 @@ public class Character : MonoBehaviour
 			animation.Play("catch");			
 			audio.PlayOneShot(catchSFX);			
 			
-			float tempPosY2 = 50.0f;			
 			Vector3 tempPosition2 = col.gameObject.transform.position;			
-			tempPosition2.y = tempPosY2;			
+			tempPosition2.y = 50.0f;			
 			col.gameObject.transform.position = tempPosition2;						
 			
 			score++;		
@@ -98,18 +95,16 @@ public class Character : MonoBehaviour
 		{			
 			score = score + 5;			
 			
-			float tempPosY3 = 500.0f;			
 			Vector3 tempPosition3 = col.gameObject.transform.position;			
-			tempPosition3.y = tempPosY3;			
+			tempPosition3.y = 500.0f;			
 			col.gameObject.transform.position = tempPosition3;			
 			
 			audio.PlayOneShot(cheerSFX);		
 		}		
 		scoreText.text = "Score: " + score + "\nLives: " + lives;		
 		
-		float tempPosZ = -16;		
 		Vector3 tempPosition4 = col.gameObject.transform.position;		
-		tempPosition4.z = tempPosZ;		
+		tempPosition4.z = -16;		
 		col.gameObject.transform.position = tempPosition4;		
 		
 		int randPos = Random.Range(0, 60);		

@@ -12,18 +12,16 @@ public class Lambo : MonoBehaviour
 		tempPosition.y = yPos;		
 		transform.position = tempPosition;		
 		
-		float tempPosZ = -16;		
 		Vector3 tempPosition3 = transform.position;		
-		tempPosition3.z = tempPosZ;		
+		tempPosition3.z = -16;		
 		transform.position = tempPosition3;		
 		
 		if (transform.position.y < 0)		
 		{			
 			Instantiate(prefab, transform.position, Quaternion.identity);						
 			
-			float tempPosY = 200.0f;			
 			Vector3 tempPosition2 = transform.position;			
-			tempPosition2.y = tempPosY;			
+			tempPosition2.y = 200.0f;			
 			transform.position = tempPosition2;			
 			
 			int randPos = Random.Range(0, 60);			
@@ -31,9 +29,8 @@ public class Lambo : MonoBehaviour
 			tempPosition4.x = randPos;			
 			transform.position = tempPosition4;						
 			
-			float tempPosZ2 = -16;			
 			Vector3 tempPosition5 = transform.position;			
-			tempPosition5.z = tempPosZ2;			
+			tempPosition5.z = -16;			
 			transform.position = tempPosition5;		
 		}	
 	}
